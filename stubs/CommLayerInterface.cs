@@ -1,0 +1,14 @@
+// Stand-in for the configurator's CommLayerInterface library.
+namespace CommLayerInterface
+{
+    public class CommunicationMessage
+    {
+        public byte[] Data { get; set; }
+    }
+
+    public enum ReadWriteStatus
+    {
+        ReadParameters,
+        WriteParameters
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the configurator's DeviceLayerInterface library.
+namespace DeviceLayerInterface
+{
+    public interface IDeviceProperties
+    {
+    }
+}
