@@ -11,16 +11,8 @@ namespace FeatureGenerics.DataHandler
 {
     public class FeatureData
     {
-        public FeatureData(string featureId, int? featureIdExtension, int featureVersion)
-        {
-            FeatureId = featureId;
-            FeatureIdExtension = featureIdExtension;
-            FeatureVersion = featureVersion;
-        }
+        public FeatureData(string featureId, int? featureIdExtension, int featureVersion) { }
 
-        public string FeatureId { get; }
-        public int? FeatureIdExtension { get; }
-        public int FeatureVersion { get; }
         public Dictionary<string, FeatureItemData> ItemData { get; } = new Dictionary<string, FeatureItemData>();
     }
 

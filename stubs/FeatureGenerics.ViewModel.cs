@@ -9,13 +9,11 @@ namespace FeatureGenerics.ViewModel
     {
         protected Parameter(string name, string description)
         {
-            Name = name;
             Description = description;
         }
 
         public event EventHandler ValueChanged;
 
-        public string Name { get; }
         public string Description { get; }
         public abstract bool IsValid { get; }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Device;
-using FeatureCodedMainsReceiver;
 using FeatureGenerics.DataHandler;
 using FeatureGenerics.ViewModel;
 using NetworkLayout;
