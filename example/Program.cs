@@ -13,7 +13,7 @@ string file = args[1];
 var plugin = new FeatureCodedMainsReceiver.FeatureCodedMainsReceiver();
 var model = (CodedMainsReceiverViewModel)plugin.GetViewModel(1);
 var handler = plugin.GetDataHandler(model);
-handler.Script = plugin.GetScript(FeatureSet.CodedMainsReceiver.FeatureControlledFutureBasicG1ScriptId, new MemoryBankDevice());
+handler.Script = plugin.GetScript(FeatureSet.CodedMainsReceiver.G1ScriptId, new MemoryBankDevice());
 handler.ReadNode = handler.WriteNode = new NetworkNode();
 handler.ErrorMessage += (info, solution) => Console.WriteLine($"Error: {info} {solution}");
 

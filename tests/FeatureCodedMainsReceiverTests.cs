@@ -24,7 +24,7 @@ namespace FeatureCodedMainsReceiver.Tests
         {
             model = (CodedMainsReceiverViewModel)plugin.GetViewModel(1);
             handler = plugin.GetDataHandler(model);
-            handler.Script = plugin.GetScript(FeatureSet.CodedMainsReceiver.FeatureControlledFutureBasicG1ScriptId, device);
+            handler.Script = plugin.GetScript(FeatureSet.CodedMainsReceiver.G1ScriptId, device);
             handler.ReadNode = handler.WriteNode = new NetworkNode();
             handler.ErrorMessage += (info, solution) => errors.Add(info);
         }

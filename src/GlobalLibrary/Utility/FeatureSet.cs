@@ -11,7 +11,7 @@ namespace Utility
     {
         public string FeatureId => "CodedMainsReceiver";
         public string ShortName => "Coded mains receiver";
-        public string FeatureControlledFutureBasicG1ScriptId => "CodedMainsReceiverG1";
+        public string G1ScriptId => "CodedMainsReceiverG1";
         public string ControlOutput => "ControlOutput";
         public byte ControlOutput_Min => 0;
         public byte ControlOutput_Max => 100;

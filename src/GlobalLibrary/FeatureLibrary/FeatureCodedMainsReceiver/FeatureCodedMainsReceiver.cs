@@ -15,7 +15,7 @@ namespace FeatureCodedMainsReceiver
 
         public FeatureScript GetScript(string scriptId, ICommunicationManager commManager, object specialParametersObject = null)
         {
-            if (scriptId == FeatureSet.CodedMainsReceiver.FeatureControlledFutureBasicG1ScriptId)
+            if (scriptId == FeatureSet.CodedMainsReceiver.G1ScriptId)
             {
                 return new CodedMainsReceiverScript(commManager);
             }
