@@ -57,7 +57,7 @@ namespace FeatureCodedMainsReceiver
         {
             Parameters = new Dictionary<string, Parameter>()
             {
-                { FeatureSet.CodedMainsReceiver.ControlOutput, new Parameter<byte>(FeatureSet.CodedMainsReceiver.ControlOutput, Strings.ControlOutputDescription) }
+                { FeatureSet.CodedMainsReceiver.ControlOutput, new Parameter<byte>(FeatureSet.CodedMainsReceiver.ControlOutput, Strings.ControlOutput) }
             };
         }
 

@@ -24,7 +24,7 @@ namespace FeatureCodedMainsReceiver
         ///   Returns the cached ResourceManager instance used by this class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Resources.ResourceManager ResourceManagerInstance {
+        internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("FeatureCodedMainsReceiver.Strings", typeof(Strings).Assembly);
@@ -39,7 +39,7 @@ namespace FeatureCodedMainsReceiver
         ///   resource lookups using this strongly typed resource class.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo ResourceCulture {
+        internal static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
@@ -48,9 +48,9 @@ namespace FeatureCodedMainsReceiver
             }
         }
         
-        internal static string ControlOutputDescription {
+        internal static string ControlOutput {
             get {
-                return ResourceManagerInstance.GetString("ControlOutput", resourceCulture);
+                return ResourceManager.GetString("ControlOutput", resourceCulture);
             }
         }
     }
