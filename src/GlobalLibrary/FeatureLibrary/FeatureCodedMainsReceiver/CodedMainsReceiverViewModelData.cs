@@ -65,9 +65,9 @@ namespace FeatureCodedMainsReceiver
         {
             HasEnabled = true;
 
-            ((Parameter<byte>)Parameters[FeatureSet.CodedMainsReceiver.ControlOutput]).Min = FeatureSet.CodedMainsReceiver.ControlOutput_Min;
-            ((Parameter<byte>)Parameters[FeatureSet.CodedMainsReceiver.ControlOutput]).Max = FeatureSet.CodedMainsReceiver.ControlOutput_Max;
-            ((Parameter<byte>)Parameters[FeatureSet.CodedMainsReceiver.ControlOutput]).Value = FeatureSet.CodedMainsReceiver.ControlOutput_Default;
+            ControlOutput.Min = FeatureSet.CodedMainsReceiver.ControlOutput_Min;
+            ControlOutput.Max = FeatureSet.CodedMainsReceiver.ControlOutput_Max;
+            ControlOutput.Value = FeatureSet.CodedMainsReceiver.ControlOutput_Default;
         }
     }
 }
